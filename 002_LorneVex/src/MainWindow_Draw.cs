@@ -1,0 +1,249 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Shapes;
+
+
+namespace LorneVex
+{
+	partial class MainWindow
+	{
+
+		/// <summary>
+		/// Create a new draw object
+		/// </summary>
+		private void CreateNewShape(System.Windows.Input.MouseButtonEventArgs e, CanvasData thePanel, Canvas theCanvas)
+		{
+			// The previous shape is dropped first, so a type with no branch below, such as Text or
+			// Spline, leaves nothing alive and draws nothing.
+			_aliveShape = null;
+			// pttemp keeps the press point for this canvas; the same point is the shape's start.
+			thePanel.pttemp = _currectPoint;
+
+			if (typedraw == DrawObjectType.Freehand)
+			{
+				var line = new GSFreehand(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				thePanel.listdraws.Add(line);
+				// Freehand and Line get their first point set at creation; the other shapes wait
+				// for the first mouse move.
+				line.SetShape(_currectPoint);
+				_aliveShape = line;
+				return;
+			}
+
+			if (typedraw == DrawObjectType.Line)
+			{
+				var line = new GSLine(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);                
+				line.SetShape(_currectPoint);
+				thePanel.listdraws.Add(line);
+				_aliveShape = line;
+				return;
+			}
+
+			if (typedraw == DrawObjectType.Rectangle)
+			{
+				var line = new GSRectangle(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				thePanel.listdraws.Add(line);
+				_aliveShape = line;
+				return;
+			}
+
+			if (typedraw == DrawObjectType.Ellipse)
+			{
+				var line = new GSEllipse(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				thePanel.listdraws.Add(line);
+				_aliveShape = line;
+				return;
+			}
+
+			if (typedraw == DrawObjectType.Wedge)
+			{
+				var line = new GSWedge(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				_aliveShape = line;
+				thePanel.listdraws.Add(line);
+				return;
+			}
+			if (typedraw == DrawObjectType.Sway)
+			{
+				var line = new GSSway(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				_aliveShape = line;
+				thePanel.listdraws.Add(line);
+				return;
+			}
+
+		}
+
+		private void StartDraw(DrawObjectType type)
+		{
+			typedraw = type;
+			modedraw = DrawObjectMode.New;
+		}
+		/// <summary>
+		/// Final event of draw object
+		/// </summary>
+		private void DoMouseUp(System.Windows.Input.MouseButtonEventArgs e, CanvasData thePanel, Canvas theCanvas)
+		{
+			Point p = e.GetPosition(theCanvas);
+			thePanel.ptend = p;
+
+			if (_aliveShape != null)
+			{
+				_aliveShape.Finish();
+				_aliveShape = null;
+			}
+			
+			// Each drawing button allows one shape: release returns both type and mode to None, so
+			// the next press hit-tests instead of creating.
+			typedraw = DrawObjectType.None;
+			modedraw = DrawObjectMode.None;
+		}
+
+		/// <summary>
+		/// Get point on canvas when mouse is down
+		/// </summary>
+		private void DoMouseDown(System.Windows.Input.MouseButtonEventArgs e, CanvasData thePanel, Canvas theCanvas)
+		{
+			this._currectPoint = e.GetPosition(theCanvas);
+
+			if (modedraw == DrawObjectMode.None)
+			{
+				// The loop does not stop at the first hit, so when shapes overlap the last one in
+				// the list wins and is moved.
+				foreach (IGSShape shape in thePanel.listdraws)
+				{
+					if (shape.HitTest(_currectPoint))
+					{
+						this._aliveShape = shape;
+						this.modedraw = DrawObjectMode.Move;
+					}
+				}
+			}
+			else if (modedraw == DrawObjectMode.New)
+			{
+				CreateNewShape(e, thePanel, theCanvas);
+			}
+			else if (modedraw == DrawObjectMode.Move)
+			{ 
+			}
+			else if (modedraw == DrawObjectMode.Resize)
+			{
+			}
+			else
+			{
+				// Reached only for a mode outside None, New, Move and Resize; HitTest always
+				// returns None here.
+				this.modedraw = this.HitTest(_currectPoint);
+			}
+		}
+
+		private DrawObjectMode HitTest(Point p)
+		{
+			return DrawObjectMode.None;
+		}
+
+		/// <summary>
+		/// Handle when mouse move on canvas
+		/// </summary>
+		private void DoMouseMove(System.Windows.Input.MouseEventArgs e, CanvasData thePanel, Canvas theCanvas)
+		{
+			Point p = e.GetPosition(theCanvas);
+			if (modedraw == DrawObjectMode.New)
+			{
+				// New mode reshapes the shape made on mouse down; Move passes the raw pointer to
+				// SetShape without an offset from where the shape was grabbed.
+				CreatingShape(theCanvas, ref p);
+			}
+			else if (modedraw == DrawObjectMode.Move)
+			{
+				if (this._aliveShape != null)
+				{      
+					this._aliveShape.SetShape(p);
+				}
+			}
+		}
+
+		private void CreatingShape(Canvas theCanvas, ref Point p)
+		{
+			// Each branch casts to its own shape type, so a mismatch between typedraw and
+			// _aliveShape leaves the shape unchanged.
+			if (typedraw == DrawObjectType.Freehand)
+			{
+				var line = this._aliveShape as GSFreehand;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+				return;
+			}
+
+			if (typedraw == DrawObjectType.Line)
+			{
+				var line = this._aliveShape as GSLine;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+				return;
+			}
+
+			if (typedraw == DrawObjectType.Rectangle)
+			{
+				var line = this._aliveShape as GSRectangle;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+				return;
+			}
+
+			// The Ellipse branch has no return, but control falls only into type checks that
+			// cannot match, so the result is the same.
+			if (typedraw == DrawObjectType.Ellipse)
+			{
+				var line = this._aliveShape as GSEllipse;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+			}
+			if (typedraw == DrawObjectType.Wedge)
+			{
+				var line = this._aliveShape as GSWedge;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+				return;
+			}
+			if (typedraw == DrawObjectType.Sway)
+			{
+				var line = this._aliveShape as GSSway;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+				return;
+			}
+
+		}
+
+		// define the canvas page
+		private void LeftCanvas_MouseDown(object sender, MouseButtonEventArgs e)
+		{
+			DoMouseDown(e, leftCanvasData, leftCanvas);
+		}
+
+		// define the canvas page
+		private void LeftCanvas_MouseMove(object sender, MouseEventArgs e)
+		{
+			DoMouseMove(e, leftCanvasData, leftCanvas);
+		}
+
+		// define the canvas page
+		private void LeftCanvas_MouseUp(object sender, MouseButtonEventArgs e)
+		{
+			DoMouseUp(e, leftCanvasData, leftCanvas);
+		}
+	}
+}
