@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using LorneVex;
 
 namespace Agolfsystem {
     public class Register : Form {
