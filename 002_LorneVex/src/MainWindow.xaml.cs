@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
+using Microsoft.Win32;
 
 
 namespace LorneVex
@@ -52,9 +53,15 @@ namespace LorneVex
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            lblReg1.Visibility = Visibility.Hidden;
-            lblReg2.Visibility = Visibility.Hidden;
-            btnReg.Visibility = Visibility.Hidden;
+            // RegisterDialog stores rKey = reg once a key is accepted; until then the Register
+            // button stays, so that Reg_Click can open the dialog.
+            RegistryKey reg = Registry.CurrentUser.OpenSubKey(@"Software\Ags\SReg");
+            if (reg != null && "reg".Equals(reg.GetValue("rKey")))
+            {
+                lblReg1.Visibility = Visibility.Hidden;
+                lblReg2.Visibility = Visibility.Hidden;
+                btnReg.Visibility = Visibility.Hidden;
+            }
             // To load recent videos
             this.LoadHistory();
 
