@@ -55,5 +55,15 @@ namespace LorneVex
             Canvas.SetLeft(r2, p.X - 4);
             Canvas.SetTop(r2, p.Y - 4);
         }
+
+        public override void Remove()
+        {
+            GSCanvas.Remove(_canvas, _ellipse, r1, r2);
+        }
+
+        public override void Add()
+        {
+            GSCanvas.Add(_canvas, _ellipse, r1, r2);
+        }
     }
 }

@@ -114,6 +114,18 @@ namespace LorneVex
             _finished = true;
         }
 
+        public void Remove()
+        {
+            GSCanvas.Remove(_canvas, r1);
+            GSCanvas.Remove(_canvas, (UIElement[])lines.ToArray(typeof(UIElement)));
+        }
+
+        public void Add()
+        {
+            GSCanvas.Add(_canvas, r1);
+            GSCanvas.Add(_canvas, (UIElement[])lines.ToArray(typeof(UIElement)));
+        }
+
         /// <summary>
         /// Shifts every line by the delta since the last call, e.g. start (10,10) to (15,12) moves
         /// each by (+5,+2); _startPoint then tracks the handle.

@@ -110,5 +110,15 @@ namespace LorneVex
         public void Finish()
         {
         }
+
+        public void Remove()
+        {
+            GSCanvas.Remove(_canvas, _line1, r1, r2);
+        }
+
+        public void Add()
+        {
+            GSCanvas.Add(_canvas, _line1, r1, r2);
+        }
     }
 }

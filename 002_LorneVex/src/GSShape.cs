@@ -45,5 +45,35 @@ namespace LorneVex
         void SetShape(Point p);
         bool HitTest(Point p);
         void Finish();
+        /// <summary>
+        /// Takes all of the mark's elements off its canvas (Undo).
+        /// </summary>
+        void Remove();
+        /// <summary>
+        /// Puts the elements that Remove took off back on the canvas (Redo).
+        /// </summary>
+        void Add();
+    }
+
+    /// <summary>
+    /// Takes a mark's elements off its canvas, or puts them back.
+    /// </summary>
+    static class GSCanvas
+    {
+        public static void Remove(Canvas canvas, params UIElement[] elements)
+        {
+            foreach (UIElement element in elements)
+            {
+                canvas.Children.Remove(element);
+            }
+        }
+
+        public static void Add(Canvas canvas, params UIElement[] elements)
+        {
+            foreach (UIElement element in elements)
+            {
+                canvas.Children.Add(element);
+            }
+        }
     }
 }

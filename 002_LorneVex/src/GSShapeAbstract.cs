@@ -20,6 +20,10 @@ namespace LorneVex
 
         abstract public void SetShape(Point p);
 
+        abstract public void Remove();
+
+        abstract public void Add();
+
         public GSShapeAbstract(Brush brush)
         {
             r1 = new Rectangle();

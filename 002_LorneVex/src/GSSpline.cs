@@ -1,22 +1,91 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using System.Windows.Shapes;
 
 namespace LorneVex
 {
-    public class GSSpline
+    /// <summary>
+    /// Bend-point mark drawn as a polygon through Corners; a corner is grabbed within EpsilonNear.
+    /// </summary>
+    public class GSSpline : IGSShape
     {
         public Point[] Corners { get; private set; }
         public int EpsilonNear { get; private set; }
 
         Polygon pol = new Polygon();
 
-        public GSSpline(Point location)
+        private Canvas _canvas;
+        private Boolean _finished = false;
+
+        public GSSpline(Canvas canvas, Point location, Brush brush, int thickness)
         {
             Corners = new Point[0];
             EpsilonNear = 30;
             UpdateCorners(location);
+
+            pol.Stroke = brush;
+            pol.StrokeThickness = thickness;
+            _canvas = canvas;
+            canvas.Children.Add(pol);
+        }
+
+        /// <summary>
+        /// While drawn, the mouse adds corners; once finished, it moves the whole spline.
+        /// </summary>
+        public void SetShape(Point p)
+        {
+            if (_finished)
+            {
+                MoveTo(p);
+            }
+            else
+            {
+                // A drag arrives in small steps, each near the corner just set, which
+                // UpdateCorners would only move along; so a corner is added once the mouse is
+                // more than EpsilonNear past the last one.
+                if (!Near(p, Corners[Corners.Length - 1]))
+                {
+                    UpdateCorners(p);
+                }
+            }
+            pol.Points = new PointCollection(Corners);
+        }
+
+        /// <summary>
+        /// A press near a corner grabs the spline, as MoveTo needs a corner in range to move it.
+        /// </summary>
+        public bool HitTest(Point p)
+        {
+            foreach (Point corner in Corners)
+            {
+                if (Near(p, corner))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public void Finish()
+        {
+            _finished = true;
+        }
+
+        public void Remove()
+        {
+            GSCanvas.Remove(_canvas, pol);
+        }
+
+        public void Add()
+        {
+            GSCanvas.Add(_canvas, pol);
+        }
+
+        private bool Near(Point a, Point b)
+        {
+            return Math.Abs(a.X - b.X) <= EpsilonNear && Math.Abs(a.Y - b.Y) <= EpsilonNear;
         }
 
         public void UpdateCorners(Point location)

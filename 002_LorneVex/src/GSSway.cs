@@ -7,6 +7,7 @@ namespace LorneVex
 {
     internal class GSSway : GSShapeAbstract
     {
+        private Canvas _canvas;
         private Line _leftLine;
         private Line _rightLine;
         private Ellipse _head;
@@ -23,6 +24,7 @@ namespace LorneVex
         public GSSway(Canvas canvas, Point p, Brush brush, int thickness)
             : base(brush)
         {
+            _canvas = canvas;
             _head = new Ellipse();
             _head.Width = 60;
             _head.Height = 60;
@@ -127,6 +129,16 @@ namespace LorneVex
             else
                 theSecondNode = !theFirstNode;
             return ret;
+        }
+
+        public override void Remove()
+        {
+            GSCanvas.Remove(_canvas, _head, _leftLine, _rightLine, r1, r2, _headCenter, _headResize);
+        }
+
+        public override void Add()
+        {
+            GSCanvas.Add(_canvas, _head, _leftLine, _rightLine, r1, r2, _headCenter, _headResize);
         }
     }
 }

@@ -100,10 +100,14 @@ namespace LorneVex
                 _theSecondNode = !theFirstNode;
             return ret;
         }
-        public void Remove()
+        public override void Remove()
         {
-            _canvas.Children.Remove(_line1);
-            _canvas.Children.Remove(_line2);
+            GSCanvas.Remove(_canvas, _line1, _line2, r1, r2, _root);
+        }
+
+        public override void Add()
+        {
+            GSCanvas.Add(_canvas, _line1, _line2, r1, r2, _root);
         }
         private Line _line1, _line2;
         private Rectangle _root;

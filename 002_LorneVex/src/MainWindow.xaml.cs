@@ -27,6 +27,8 @@ namespace LorneVex
         private MediaElement _currentMedia;
         private Canvas _currentCanva;
         private Point _currectPoint;
+        // colour of the next marks, chosen with Colors
+        private Brush _currentBrush = Brushes.LightSteelBlue;
 
         // two canvas for each video player
         private CanvasData leftCanvasData = new CanvasData();
@@ -121,27 +123,39 @@ namespace LorneVex
                     i++;
                 }
 			}
+			CurrentCanvasData().ClearAll();
 		}
 
         private void btnUndo_Click(object sender, RoutedEventArgs e)
         {
-            // Undo always works on the left canvas data, whichever panel is current.
-            leftCanvasData.RemoveLast();
+            CurrentCanvasData().RemoveLast();
         }
 
         private void btnRedo_Click(object sender, RoutedEventArgs e)
         {
-            
+            CurrentCanvasData().AddLast();
         }
 
         private void btnColors_Click(object sender, RoutedEventArgs e)
         {
-            
+            var dlg = new System.Windows.Forms.ColorDialog();
+            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                _currentBrush = new SolidColorBrush(Color.FromArgb(dlg.Color.A, dlg.Color.R, dlg.Color.G, dlg.Color.B));
+            }
         }
 
         private void btnMove_Click(object sender, RoutedEventArgs e)
         {
-            
+            // Drops a tool chosen but not used, so the next press grabs a mark's handle.
+            typedraw = DrawObjectType.Move;
+            modedraw = DrawObjectMode.None;
+        }
+
+        // The marks of the panel in use
+        private CanvasData CurrentCanvasData()
+        {
+            return _currentCanva == rightCanvas ? rightCanvasData : leftCanvasData;
         }
 
         private void btnFreehand_Click(object sender, RoutedEventArgs e)

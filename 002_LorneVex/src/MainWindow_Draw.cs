@@ -15,15 +15,15 @@ namespace LorneVex
 		/// </summary>
 		private void CreateNewShape(System.Windows.Input.MouseButtonEventArgs e, CanvasData thePanel, Canvas theCanvas)
 		{
-			// The previous shape is dropped first, so a type with no branch below, such as Text or
-			// Spline, leaves nothing alive and draws nothing.
+			// The previous shape is dropped first, so a type with no branch below, such as Text,
+			// leaves nothing alive and draws nothing.
 			_aliveShape = null;
 			// pttemp keeps the press point for this canvas; the same point is the shape's start.
 			thePanel.pttemp = _currectPoint;
 
 			if (typedraw == DrawObjectType.Freehand)
 			{
-				var line = new GSFreehand(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				var line = new GSFreehand(theCanvas, _currectPoint, _currentBrush, 2);
 				thePanel.listdraws.Add(line);
 				// Freehand and Line get their first point set at creation; the other shapes wait
 				// for the first mouse move.
@@ -34,7 +34,7 @@ namespace LorneVex
 
 			if (typedraw == DrawObjectType.Line)
 			{
-				var line = new GSLine(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);                
+				var line = new GSLine(theCanvas, _currectPoint, _currentBrush, 2);                
 				line.SetShape(_currectPoint);
 				thePanel.listdraws.Add(line);
 				_aliveShape = line;
@@ -43,7 +43,7 @@ namespace LorneVex
 
 			if (typedraw == DrawObjectType.Rectangle)
 			{
-				var line = new GSRectangle(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				var line = new GSRectangle(theCanvas, _currectPoint, _currentBrush, 2);
 				thePanel.listdraws.Add(line);
 				_aliveShape = line;
 				return;
@@ -51,7 +51,7 @@ namespace LorneVex
 
 			if (typedraw == DrawObjectType.Ellipse)
 			{
-				var line = new GSEllipse(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				var line = new GSEllipse(theCanvas, _currectPoint, _currentBrush, 2);
 				thePanel.listdraws.Add(line);
 				_aliveShape = line;
 				return;
@@ -59,14 +59,21 @@ namespace LorneVex
 
 			if (typedraw == DrawObjectType.Wedge)
 			{
-				var line = new GSWedge(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				var line = new GSWedge(theCanvas, _currectPoint, _currentBrush, 2);
 				_aliveShape = line;
 				thePanel.listdraws.Add(line);
 				return;
 			}
 			if (typedraw == DrawObjectType.Sway)
 			{
-				var line = new GSSway(theCanvas, _currectPoint, Brushes.LightSteelBlue, 2);
+				var line = new GSSway(theCanvas, _currectPoint, _currentBrush, 2);
+				_aliveShape = line;
+				thePanel.listdraws.Add(line);
+				return;
+			}
+			if (typedraw == DrawObjectType.Spline)
+			{
+				var line = new GSSpline(theCanvas, _currectPoint, _currentBrush, 2);
 				_aliveShape = line;
 				thePanel.listdraws.Add(line);
 				return;
@@ -219,6 +226,15 @@ namespace LorneVex
 			if (typedraw == DrawObjectType.Sway)
 			{
 				var line = this._aliveShape as GSSway;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+				return;
+			}
+			if (typedraw == DrawObjectType.Spline)
+			{
+				var line = this._aliveShape as GSSpline;
 				if (line != null)
 				{
 					line.SetShape(p);
