@@ -107,14 +107,14 @@ namespace LorneVex
 
 		private void btnClear_Click(object sender, RoutedEventArgs e)
 		{
-			// Only Shape children are removed; the Border holding the video is not a Shape, so it
-			// stays and i steps past it.
+			// Only Shape and TextBox children are removed; the Border holding the video is neither,
+			// so it stays and i steps past it.
 			int i = 0;
             // always remove the first item 
             // with the each remove, the index is rearranged
 			while (i < _currentCanva.Children.Count)
 			{
-                if ((_currentCanva.Children[i] as Shape) != null)
+                if ((_currentCanva.Children[i] as Shape) != null || (_currentCanva.Children[i] as TextBox) != null)
                 {
                     _currentCanva.Children.Remove(_currentCanva.Children[i]);
                 }

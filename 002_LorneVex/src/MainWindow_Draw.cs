@@ -15,8 +15,8 @@ namespace LorneVex
 		/// </summary>
 		private void CreateNewShape(System.Windows.Input.MouseButtonEventArgs e, CanvasData thePanel, Canvas theCanvas)
 		{
-			// The previous shape is dropped first, so a type with no branch below, such as Text,
-			// leaves nothing alive and draws nothing.
+			// The previous shape is dropped first, so a type with no branch below leaves nothing
+			// alive and draws nothing.
 			_aliveShape = null;
 			// pttemp keeps the press point for this canvas; the same point is the shape's start.
 			thePanel.pttemp = _currectPoint;
@@ -74,6 +74,13 @@ namespace LorneVex
 			if (typedraw == DrawObjectType.Spline)
 			{
 				var line = new GSSpline(theCanvas, _currectPoint, _currentBrush, 2);
+				_aliveShape = line;
+				thePanel.listdraws.Add(line);
+				return;
+			}
+			if (typedraw == DrawObjectType.Text)
+			{
+				var line = new GSText(theCanvas, _currectPoint, _currentBrush, 2);
 				_aliveShape = line;
 				thePanel.listdraws.Add(line);
 				return;
@@ -235,6 +242,15 @@ namespace LorneVex
 			if (typedraw == DrawObjectType.Spline)
 			{
 				var line = this._aliveShape as GSSpline;
+				if (line != null)
+				{
+					line.SetShape(p);
+				}
+				return;
+			}
+			if (typedraw == DrawObjectType.Text)
+			{
+				var line = this._aliveShape as GSText;
 				if (line != null)
 				{
 					line.SetShape(p);
