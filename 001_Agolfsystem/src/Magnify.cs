@@ -96,6 +96,7 @@ namespace Agolfsystem
                 this.Size.Width,//拡大する転送元画像の幅
                 this.Size.Height,//拡大する転送元画像の高さ
                 GraphicsUnit.Pixel);//使用する測定単位
+            img.Dispose();
 
         }
     }

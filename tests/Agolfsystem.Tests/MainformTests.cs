@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -139,6 +140,16 @@ namespace Agolfsystem.Tests
                     }
                     Assert.True(red > 0);
                 }
+
+                // Each paint takes a new image of the form; it is let go at once, not kept until a
+                // collection, so forty paints hold no more memory than a few images.
+                long image = 4L * form.ClientSize.Width * form.ClientSize.Height;
+                long before = Process.GetCurrentProcess().WorkingSet64;
+                for (int i = 0; i < 40; i++)
+                {
+                    Paint(magnify).Dispose();
+                }
+                Assert.InRange(Process.GetCurrentProcess().WorkingSet64 - before, long.MinValue, 10 * image);
 
                 Menu(form, "Sway").PerformClick();
                 Assert.False(magnify.Visible);
