@@ -40,8 +40,7 @@ namespace LorneVex
             r1.Fill = brush;
             _canvas.Children.Add(r1);
 
-            // This first line is never added to the canvas or to lines, so it never shows or
-            // moves.
+            // The first segment starts at the press point; the first move stretches it.
             Line newLine = new Line();
             newLine.Stroke = brush;
             newLine.StrokeThickness = thickness;
@@ -51,6 +50,8 @@ namespace LorneVex
             newLine.Y2 = p.Y;
 
             this.previousLine = newLine;
+            _canvas.Children.Add(newLine);
+            lines.Add(newLine);
 
             Canvas.SetLeft(r1, p.X - 1);
             Canvas.SetTop(r1, p.Y - 1);

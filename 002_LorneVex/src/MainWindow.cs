@@ -23,8 +23,9 @@ namespace LorneVex
         // To load video from history
         private void LoadVideo(string filename)
         {
-            // Handlers are added on every load and never removed, so after several loads on the
-            // same MediaElement each event runs its handler once per earlier load.
+            // Removed first, so each MediaElement runs each handler once however often it loads.
+            _currentMedia.MediaEnded -= _currentMedia_MediaEnded;
+            _currentMedia.MediaOpened -= _currentMedia_MediaOpened;
             _currentMedia.MediaEnded += _currentMedia_MediaEnded;
             _currentMedia.MediaOpened += _currentMedia_MediaOpened;
             // Source needs an absolute path here; a relative path passed to the Uri constructor
@@ -164,7 +165,7 @@ namespace LorneVex
         private bool SelectAndLoadVideo()
         {
             var dlg = new Microsoft.Win32.OpenFileDialog();
-            dlg.Filter = "File videos (*.avi; *.flv; *.mov; *.mpg; *.mpeg; *.m1v; *.wmv)|*.avi; *.flv; *.mov; *.mpg; *.m1v; *.wmv";
+            dlg.Filter = "File videos (*.avi; *.flv; *.mov; *.mpg; *.mpeg; *.m1v; *.wmv)|*.avi; *.flv; *.mov; *.mpg; *.mpeg; *.m1v; *.wmv";
             dlg.Title = "Open a video";
             bool? result = dlg.ShowDialog();
 
