@@ -229,10 +229,10 @@ namespace Agolfsystem
             if (sway != null)
             {
                 e.Graphics.DrawLine(Pens.Blue, sway.UpperLeftPoint, sway.LowLeftPoint);
-                e.Graphics.DrawLine(Pens.Blue, sway.UpperRigthPoint, sway.LowRigthPoint);
+                e.Graphics.DrawLine(Pens.Blue, sway.UpperRightPoint, sway.LowRightPoint);
                 //ここを押すと幅を変えられる
                 DrawMark(e.Graphics, Brushes.Blue, sway.LeftCenterPoint);
-                DrawMark(e.Graphics, Brushes.Blue, sway.RigthCenterPoint);
+                DrawMark(e.Graphics, Brushes.Blue, sway.RightCenterPoint);
             }
         }
 

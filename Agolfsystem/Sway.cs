@@ -34,7 +34,7 @@ namespace Agolfsystem
         /// <summary>
         /// 右上
         /// </summary>
-        public Point UpperRigthPoint
+        public Point UpperRightPoint
         {
             get;
             set;
@@ -42,7 +42,7 @@ namespace Agolfsystem
         /// <summary>
         /// 右下
         /// </summary>
-        public Point LowRigthPoint
+        public Point LowRightPoint
         {
             get;
             set;
@@ -58,7 +58,7 @@ namespace Agolfsystem
         /// <summary>
         /// 右中央
         /// </summary>
-        public Point RigthCenterPoint { get; set; }
+        public Point RightCenterPoint { get; set; }
         /// <summary>
         /// このサイズ以下は誤差
         /// </summary>
@@ -85,13 +85,13 @@ namespace Agolfsystem
             // to 192), the corners start at (82,127), (82,292), (173,127) and (173,292).
             this.UpperLeftPoint = new Point(centerPoint.X - EpsilonNear / 3, centerPoint.Y + EpsilonNear / 2);
             this.LowLeftPoint = new Point(centerPoint.X - EpsilonNear / 3, (int)(centerPoint.Y + EpsilonNear * 3.5));
-            this.UpperRigthPoint = new Point(centerPoint.X + EpsilonNear / 3 + EpsilonNear, centerPoint.Y + EpsilonNear / 2);
-            this.LowRigthPoint = new Point(centerPoint.X + EpsilonNear / 3 + EpsilonNear, (int)(centerPoint.Y + EpsilonNear * 3.5));
+            this.UpperRightPoint = new Point(centerPoint.X + EpsilonNear / 3 + EpsilonNear, centerPoint.Y + EpsilonNear / 2);
+            this.LowRightPoint = new Point(centerPoint.X + EpsilonNear / 3 + EpsilonNear, (int)(centerPoint.Y + EpsilonNear * 3.5));
 
 
             // Shifts the box by (-27,-27) and gives the midpoints their first values; for
             // (100,100) this yields UpperLeftPoint (55,100), LeftCenterPoint (54,182),
-            // RigthCenterPoint (145,182) and CenterPoint (73,73).
+            // RightCenterPoint (145,182) and CenterPoint (73,73).
             MoveToWithCorrection(centerPoint, true);
 
         }
@@ -131,43 +131,43 @@ namespace Agolfsystem
                     // with mouse X 45 give sideDistance 10 and edges 45 and 156.
                     UpperLeftPoint = new Point(UpperLeftPoint.X - sideDistance, UpperLeftPoint.Y);
                     LowLeftPoint = new Point(LowLeftPoint.X - sideDistance, LowLeftPoint.Y);
-                    UpperRigthPoint = new Point(UpperRigthPoint.X + sideDistance, UpperRigthPoint.Y);
-                    LowRigthPoint = new Point(LowRigthPoint.X + sideDistance, LowRigthPoint.Y);
+                    UpperRightPoint = new Point(UpperRightPoint.X + sideDistance, UpperRightPoint.Y);
+                    LowRightPoint = new Point(LowRightPoint.X + sideDistance, LowRightPoint.Y);
 
 
 
 
 
                     LeftCenterPoint = new Point(UpperLeftPoint.X - 1, UpperLeftPoint.Y + (LowLeftPoint.Y - UpperLeftPoint.Y) / 2);
-                    RigthCenterPoint = new Point(UpperRigthPoint.X - 1, UpperRigthPoint.Y + (LowRigthPoint.Y - UpperRigthPoint.Y) / 2);
+                    RightCenterPoint = new Point(UpperRightPoint.X - 1, UpperRightPoint.Y + (LowRightPoint.Y - UpperRightPoint.Y) / 2);
                     return;
                 }
             }
                     #endregion
-            if (Math.Abs(RigthCenterPoint.X - location.X) <= EpsilonNear)
+            if (Math.Abs(RightCenterPoint.X - location.X) <= EpsilonNear)
             {
-                if (Math.Abs(RigthCenterPoint.Y - location.Y) <= EpsilonNear)
+                if (Math.Abs(RightCenterPoint.Y - location.Y) <= EpsilonNear)
                 {
                     // Positive when the mouse is left of the right edge, drawing both edges
                     // inward; a mouse right of the edge gives a negative value and widens both
                     // sides. CenterPoint is left unchanged by either edge drag.
-                    wideDistance = UpperRigthPoint.X - location.X;
+                    wideDistance = UpperRightPoint.X - location.X;
                     //右
 
 
 
                     UpperLeftPoint = new Point(UpperLeftPoint.X + wideDistance, UpperLeftPoint.Y);
                     LowLeftPoint = new Point(LowLeftPoint.X + wideDistance, LowLeftPoint.Y);
-                    UpperRigthPoint = new Point(UpperRigthPoint.X - wideDistance, UpperRigthPoint.Y);
-                    LowRigthPoint = new Point(LowRigthPoint.X - wideDistance, LowRigthPoint.Y);
+                    UpperRightPoint = new Point(UpperRightPoint.X - wideDistance, UpperRightPoint.Y);
+                    LowRightPoint = new Point(LowRightPoint.X - wideDistance, LowRightPoint.Y);
 
 
 
 
 
-                    RigthCenterPoint = new Point(UpperRigthPoint.X, (LowRigthPoint.Y - UpperRigthPoint.Y) / 2);
+                    RightCenterPoint = new Point(UpperRightPoint.X, (LowRightPoint.Y - UpperRightPoint.Y) / 2);
                     LeftCenterPoint = new Point(UpperLeftPoint.X - 1, UpperLeftPoint.Y + (LowLeftPoint.Y - UpperLeftPoint.Y) / 2);
-                    RigthCenterPoint = new Point(UpperRigthPoint.X - 1, UpperRigthPoint.Y + (LowRigthPoint.Y - UpperRigthPoint.Y) / 2);
+                    RightCenterPoint = new Point(UpperRightPoint.X - 1, UpperRightPoint.Y + (LowRightPoint.Y - UpperRightPoint.Y) / 2);
                     return;
                 }
 
@@ -206,14 +206,14 @@ namespace Agolfsystem
             // (127,77).
             UpperLeftPoint = new Point(UpperLeftPoint.X + (location.X - this.CenterPoint.X), UpperLeftPoint.Y + (location.Y - this.CenterPoint.Y));
             LowLeftPoint = new Point(LowLeftPoint.X + (location.X - this.CenterPoint.X), LowLeftPoint.Y + (location.Y - this.CenterPoint.Y));
-            UpperRigthPoint = new Point(UpperRigthPoint.X + (location.X - this.CenterPoint.X), UpperRigthPoint.Y + (location.Y - this.CenterPoint.Y));
-            LowRigthPoint = new Point(LowRigthPoint.X + (location.X - this.CenterPoint.X), LowRigthPoint.Y + (location.Y - this.CenterPoint.Y));
+            UpperRightPoint = new Point(UpperRightPoint.X + (location.X - this.CenterPoint.X), UpperRightPoint.Y + (location.Y - this.CenterPoint.Y));
+            LowRightPoint = new Point(LowRightPoint.X + (location.X - this.CenterPoint.X), LowRightPoint.Y + (location.Y - this.CenterPoint.Y));
 
 
 
 
             LeftCenterPoint = new Point(UpperLeftPoint.X - 1, UpperLeftPoint.Y + (LowLeftPoint.Y - UpperLeftPoint.Y) / 2);
-            RigthCenterPoint = new Point(UpperRigthPoint.X - 1, UpperRigthPoint.Y + (LowRigthPoint.Y - UpperRigthPoint.Y) / 2);
+            RightCenterPoint = new Point(UpperRightPoint.X - 1, UpperRightPoint.Y + (LowRightPoint.Y - UpperRightPoint.Y) / 2);
             // Updated last because the corner shifts above measure from the old CenterPoint.
             this.CenterPoint = location;
 

@@ -18,10 +18,10 @@ namespace Agolfsystem.Tests
             sway.MoveTo(new Point(x, y));
 
             Assert.Equal(new Point(left, top), sway.UpperLeftPoint);
-            Assert.Equal(new Point(right, top), sway.UpperRigthPoint);
+            Assert.Equal(new Point(right, top), sway.UpperRightPoint);
             Assert.Equal(new Point(left, top + 165), sway.LowLeftPoint);
             Assert.Equal(new Point(left - 1, top + 82), sway.LeftCenterPoint);
-            Assert.Equal(new Point(right - 1, top + 82), sway.RigthCenterPoint);
+            Assert.Equal(new Point(right - 1, top + 82), sway.RightCenterPoint);
         }
     }
 }
