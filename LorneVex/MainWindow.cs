@@ -35,7 +35,7 @@ namespace LorneVex
 
             // Re-selecting the panel refreshes the volume and speed sliders and turns this canvas
             // purple now that Source is set.
-            SetCurrentPanel(_currentMedia, _currentCanva);
+            SetCurrentPanel(_currentMedia, _currentCanvas);
         }
 
         void _currentMedia_MediaOpened(object sender, RoutedEventArgs e)

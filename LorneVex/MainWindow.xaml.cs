@@ -25,8 +25,8 @@ namespace LorneVex
 
         // To reduce code when interact with video and drawing, we define some variables
         private MediaElement _currentMedia;
-        private Canvas _currentCanva;
-        private Point _currectPoint;
+        private Canvas _currentCanvas;
+        private Point _currentPoint;
         // colour of the next marks, chosen with Colors
         private Brush _currentBrush = Brushes.LightSteelBlue;
 
@@ -37,7 +37,7 @@ namespace LorneVex
         /// One overlay window is created with the main window and reused; it is only closed on
         /// unload.
         /// </summary>
-        private OverlayWindow form = new OverlayWindow(); //INITIALIZES VIDEOS OVERLAY FORM!
+        private OverlayWindow overlayWindow = new OverlayWindow(); //INITIALIZES VIDEOS OVERLAY FORM!
 
         // A timer for updating progress playing
         private DispatcherTimer progressBarTimer = new DispatcherTimer();
@@ -112,11 +112,11 @@ namespace LorneVex
 			int i = 0;
             // always remove the first item 
             // with the each remove, the index is rearranged
-			while (i < _currentCanva.Children.Count)
+			while (i < _currentCanvas.Children.Count)
 			{
-                if ((_currentCanva.Children[i] as Shape) != null || (_currentCanva.Children[i] as TextBox) != null)
+                if ((_currentCanvas.Children[i] as Shape) != null || (_currentCanvas.Children[i] as TextBox) != null)
                 {
-                    _currentCanva.Children.Remove(_currentCanva.Children[i]);
+                    _currentCanvas.Children.Remove(_currentCanvas.Children[i]);
                 }
                 else
                 {
@@ -155,7 +155,7 @@ namespace LorneVex
         // The marks of the panel in use
         private CanvasData CurrentCanvasData()
         {
-            return _currentCanva == rightCanvas ? rightCanvasData : leftCanvasData;
+            return _currentCanvas == rightCanvas ? rightCanvasData : leftCanvasData;
         }
 
         private void btnFreehand_Click(object sender, RoutedEventArgs e)
@@ -236,7 +236,7 @@ namespace LorneVex
         private void SetCurrentPanel(MediaElement newElement, Canvas newCanvas)
         {
             _currentMedia = newElement;
-            _currentCanva = newCanvas;
+            _currentCanvas = newCanvas;
 
             // The sliders take their values from the chosen element so each panel keeps its own
             // volume and speed; setting them raises ValueChanged, which writes back the same
@@ -251,7 +251,7 @@ namespace LorneVex
             // stays gray like the other.
             if (_currentMedia.Source != null)
             {
-                _currentCanva.Background = new SolidColorBrush(Colors.Purple);
+                _currentCanvas.Background = new SolidColorBrush(Colors.Purple);
             }
         }
 
@@ -299,11 +299,11 @@ namespace LorneVex
             MediaElement currentmedia = _currentMedia;
             // SelectAndLoadVideo loads into _currentMedia, so it is pointed at the overlay element
             // for the call and restored on cancel.
-            _currentMedia = form.mediaElementOverlay;
+            _currentMedia = overlayWindow.mediaElementOverlay;
 
             if (this.SelectAndLoadVideo())
             {
-                form.Show();
+                overlayWindow.Show();
             }
             else
             {
@@ -313,7 +313,7 @@ namespace LorneVex
 
         private void Window_Unloaded(object sender, RoutedEventArgs e)
         {
-            form.Close();
+            overlayWindow.Close();
             this.progressBarTimer.Stop();
         }
 

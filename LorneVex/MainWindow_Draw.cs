@@ -19,70 +19,70 @@ namespace LorneVex
 			// alive and draws nothing.
 			_aliveShape = null;
 			// pttemp keeps the press point for this canvas; the same point is the shape's start.
-			thePanel.pttemp = _currectPoint;
+			thePanel.pttemp = _currentPoint;
 
 			if (typedraw == DrawObjectType.Freehand)
 			{
-				var line = new GSFreehand(theCanvas, _currectPoint, _currentBrush, 2);
-				thePanel.listdraws.Add(line);
+				var shape = new GSFreehand(theCanvas, _currentPoint, _currentBrush, 2);
+				thePanel.listdraws.Add(shape);
 				// Freehand and Line get their first point set at creation; the other shapes wait
 				// for the first mouse move.
-				line.SetShape(_currectPoint);
-				_aliveShape = line;
+				shape.SetShape(_currentPoint);
+				_aliveShape = shape;
 				return;
 			}
 
 			if (typedraw == DrawObjectType.Line)
 			{
-				var line = new GSLine(theCanvas, _currectPoint, _currentBrush, 2);                
-				line.SetShape(_currectPoint);
-				thePanel.listdraws.Add(line);
-				_aliveShape = line;
+				var shape = new GSLine(theCanvas, _currentPoint, _currentBrush, 2);                
+				shape.SetShape(_currentPoint);
+				thePanel.listdraws.Add(shape);
+				_aliveShape = shape;
 				return;
 			}
 
 			if (typedraw == DrawObjectType.Rectangle)
 			{
-				var line = new GSRectangle(theCanvas, _currectPoint, _currentBrush, 2);
-				thePanel.listdraws.Add(line);
-				_aliveShape = line;
+				var shape = new GSRectangle(theCanvas, _currentPoint, _currentBrush, 2);
+				thePanel.listdraws.Add(shape);
+				_aliveShape = shape;
 				return;
 			}
 
 			if (typedraw == DrawObjectType.Ellipse)
 			{
-				var line = new GSEllipse(theCanvas, _currectPoint, _currentBrush, 2);
-				thePanel.listdraws.Add(line);
-				_aliveShape = line;
+				var shape = new GSEllipse(theCanvas, _currentPoint, _currentBrush, 2);
+				thePanel.listdraws.Add(shape);
+				_aliveShape = shape;
 				return;
 			}
 
 			if (typedraw == DrawObjectType.Wedge)
 			{
-				var line = new GSWedge(theCanvas, _currectPoint, _currentBrush, 2);
-				_aliveShape = line;
-				thePanel.listdraws.Add(line);
+				var shape = new GSWedge(theCanvas, _currentPoint, _currentBrush, 2);
+				_aliveShape = shape;
+				thePanel.listdraws.Add(shape);
 				return;
 			}
 			if (typedraw == DrawObjectType.Sway)
 			{
-				var line = new GSSway(theCanvas, _currectPoint, _currentBrush, 2);
-				_aliveShape = line;
-				thePanel.listdraws.Add(line);
+				var shape = new GSSway(theCanvas, _currentPoint, _currentBrush, 2);
+				_aliveShape = shape;
+				thePanel.listdraws.Add(shape);
 				return;
 			}
 			if (typedraw == DrawObjectType.Spline)
 			{
-				var line = new GSSpline(theCanvas, _currectPoint, _currentBrush, 2);
-				_aliveShape = line;
-				thePanel.listdraws.Add(line);
+				var shape = new GSSpline(theCanvas, _currentPoint, _currentBrush, 2);
+				_aliveShape = shape;
+				thePanel.listdraws.Add(shape);
 				return;
 			}
 			if (typedraw == DrawObjectType.Text)
 			{
-				var line = new GSText(theCanvas, _currectPoint, _currentBrush, 2);
-				_aliveShape = line;
-				thePanel.listdraws.Add(line);
+				var shape = new GSText(theCanvas, _currentPoint, _currentBrush, 2);
+				_aliveShape = shape;
+				thePanel.listdraws.Add(shape);
 				return;
 			}
 
@@ -118,7 +118,7 @@ namespace LorneVex
 		/// </summary>
 		private void DoMouseDown(System.Windows.Input.MouseButtonEventArgs e, CanvasData thePanel, Canvas theCanvas)
 		{
-			this._currectPoint = e.GetPosition(theCanvas);
+			this._currentPoint = e.GetPosition(theCanvas);
 
 			if (modedraw == DrawObjectMode.None)
 			{
@@ -126,7 +126,7 @@ namespace LorneVex
 				// the list wins and is moved.
 				foreach (IGSShape shape in thePanel.listdraws)
 				{
-					if (shape.HitTest(_currectPoint))
+					if (shape.HitTest(_currentPoint))
 					{
 						this._aliveShape = shape;
 						this.modedraw = DrawObjectMode.Move;
@@ -147,7 +147,7 @@ namespace LorneVex
 			{
 				// Reached only for a mode outside None, New, Move and Resize; HitTest always
 				// returns None here.
-				this.modedraw = this.HitTest(_currectPoint);
+				this.modedraw = this.HitTest(_currentPoint);
 			}
 		}
 
@@ -183,30 +183,30 @@ namespace LorneVex
 			// _aliveShape leaves the shape unchanged.
 			if (typedraw == DrawObjectType.Freehand)
 			{
-				var line = this._aliveShape as GSFreehand;
-				if (line != null)
+				var shape = this._aliveShape as GSFreehand;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 				return;
 			}
 
 			if (typedraw == DrawObjectType.Line)
 			{
-				var line = this._aliveShape as GSLine;
-				if (line != null)
+				var shape = this._aliveShape as GSLine;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 				return;
 			}
 
 			if (typedraw == DrawObjectType.Rectangle)
 			{
-				var line = this._aliveShape as GSRectangle;
-				if (line != null)
+				var shape = this._aliveShape as GSRectangle;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 				return;
 			}
@@ -215,45 +215,45 @@ namespace LorneVex
 			// cannot match, so the result is the same.
 			if (typedraw == DrawObjectType.Ellipse)
 			{
-				var line = this._aliveShape as GSEllipse;
-				if (line != null)
+				var shape = this._aliveShape as GSEllipse;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 			}
 			if (typedraw == DrawObjectType.Wedge)
 			{
-				var line = this._aliveShape as GSWedge;
-				if (line != null)
+				var shape = this._aliveShape as GSWedge;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 				return;
 			}
 			if (typedraw == DrawObjectType.Sway)
 			{
-				var line = this._aliveShape as GSSway;
-				if (line != null)
+				var shape = this._aliveShape as GSSway;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 				return;
 			}
 			if (typedraw == DrawObjectType.Spline)
 			{
-				var line = this._aliveShape as GSSpline;
-				if (line != null)
+				var shape = this._aliveShape as GSSpline;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 				return;
 			}
 			if (typedraw == DrawObjectType.Text)
 			{
-				var line = this._aliveShape as GSText;
-				if (line != null)
+				var shape = this._aliveShape as GSText;
+				if (shape != null)
 				{
-					line.SetShape(p);
+					shape.SetShape(p);
 				}
 				return;
 			}
