@@ -90,7 +90,7 @@ namespace Agolfsystem
             // visible; at 300 by 150 the visible part shows a 200 by 100 source area.
             e.Graphics.DrawImage(img,new Rectangle(
                 new Point(0,0), 
-                new Size((int)((float)this.Size.Width*1.5),(int)((float)this.Size.Height*1.5))),
+                new Size((int)(this.Size.Width*1.5),(int)(this.Size.Height*1.5))),
                 MouseLocation.X + 100,//拡大する転送元画像の左上隅の x 座標
                 MouseLocation.Y + 110,//拡大する転送元画像の左上隅の y 座標
                 this.Size.Width,//拡大する転送元画像の幅

@@ -21,7 +21,7 @@ namespace Agolfsystem
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new Mainform());
             }catch(Exception e){
-                MessageBox.Show(e.StackTrace.ToString());
+                MessageBox.Show(e.StackTrace);
             }
         }
     }

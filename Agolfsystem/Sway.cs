@@ -165,7 +165,6 @@ namespace Agolfsystem
 
 
 
-                    RightCenterPoint = new Point(UpperRightPoint.X, (LowRightPoint.Y - UpperRightPoint.Y) / 2);
                     LeftCenterPoint = new Point(UpperLeftPoint.X - 1, UpperLeftPoint.Y + (LowLeftPoint.Y - UpperLeftPoint.Y) / 2);
                     RightCenterPoint = new Point(UpperRightPoint.X - 1, UpperRightPoint.Y + (LowRightPoint.Y - UpperRightPoint.Y) / 2);
                     return;

@@ -36,7 +36,6 @@ namespace LorneVex
                 _ellipse.Tag = p;
 
                 //edge分移動して、終点の計算
-                p = new Point(p.X, p.Y);
                 p.Offset(_ellipse.Width, _ellipse.Height);
             }
 

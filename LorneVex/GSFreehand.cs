@@ -32,7 +32,7 @@ namespace LorneVex
             _brush = brush;
             _thickness = thickness;
 
-            _startPoint = new Point(p.X, p.Y);
+            _startPoint = p;
 
             r1 = new Rectangle();
             r1.Width = 5;

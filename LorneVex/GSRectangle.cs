@@ -27,7 +27,6 @@ namespace LorneVex
             if (theFirstNode)
             {
                 _rect.Tag = p;
-                p = new Point(p.X, p.Y);
                 p.Offset(_rect.Width, _rect.Height);
             }
             Point center = (Point)_rect.Tag;
